@@ -24,8 +24,7 @@ namespace SalesMax_Updater
         }
         public static UnitOfWork GetSession()
         {
-            UnitOfWork currentSession = new UnitOfWork(XpoDefault.DataLayer);
-            return currentSession;
+            return new UnitOfWork(XpoDefault.DataLayer);
         }
         public static string ConnectionString;
 
